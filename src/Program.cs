@@ -1031,4 +1031,14 @@ namespace JalneRia
         }
 
     }
+
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.Run(new MainForm());
+        }
+    }
 }

@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace JalneRia.Tests
+{
+    static class Helpers
+    {
+        // A few silent MPEG-1 Layer III frames (128 kbit/s, 44.1 kHz), optionally with a PNG picture.
+        public static void WriteMp3(string path, bool picture)
+        {
+            var data = new byte[417 * 8];
+            for (int i = 0; i < data.Length; i += 417)
+            {
+                data[i] = 0xFF; data[i + 1] = 0xFB; data[i + 2] = 0x90; data[i + 3] = 0xC4;
+            }
+            File.WriteAllBytes(path, data);
+            if (!picture) return;
+            var image = new System.Drawing.Bitmap(2, 2);
+            var stream = new MemoryStream();
+            image.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+            using (var file = TagLib.File.Create(path))
+            {
+                file.Tag.Pictures = new TagLib.IPicture[] { new TagLib.Picture(new TagLib.ByteVector(stream.ToArray())) };
+                file.Save();
+            }
+        }
+
+        public static string TempFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "jalneria-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(target, args);
+        }
+
+        public static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+        }
+
+        // The text of one ID3v2 frame as it lies in the file.
+        public static string Frame(string path, string id)
+        {
+            using (var file = TagLib.File.Create(path))
+            {
+                var tag = (TagLib.Id3v2.Tag)file.GetTag(TagLib.TagTypes.Id3v2);
+                foreach (var frame in tag.GetFrames(id))
+                {
+                    return frame.ToString();
+                }
+                return null;
+            }
+        }
+    }
+}
