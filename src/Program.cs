@@ -785,7 +785,7 @@ namespace JalneRia
         private bool textBox_Operation(string path)
         {
             titl_TextBox = System.IO.Path.GetFileName(path);
-            string path_bs = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + @"\ArtWork";
+            string path_bs = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "ArtWork");
             pctFile = null;
             
             if (System.IO.Path.GetExtension(path).ToLower() != ".mp3")
