@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -48,6 +50,71 @@ namespace JalneRia.Tests
             Assert.NotNull(Helpers.Frame(moved, "PCST"));
             Assert.Equal("http://www.station-host.example/20030405/voynich_20030405_3.mp3", Helpers.Frame(moved, "TGID"));
             Assert.Equal("http://www.station-host.example/rss/voynich.xml", Helpers.Frame(moved, "WFED"));
+            Assert.NotNull(Helpers.Frame(moved, "APIC"));
+        }
+
+        [Fact]
+        public void SearchShowsTheNewestOnTheFirstPageThenPagesDown()
+        {
+            Helpers.Sites();
+            using (var form = new MainForm())
+            {
+                Helpers.Call(form, "MainForm_Load", form, EventArgs.Empty);
+                Helpers.Field<ComboBox>(form, "comboBox").SelectedIndex = 0;
+                Helpers.Call(form, "srchButton_Click", form, EventArgs.Empty);
+                var list = Helpers.Field<CheckedListBox>(form, "checkedListBox");
+                var range = Helpers.Field<TextBox>(form, "numTextBox");
+                Assert.Equal(10, list.Items.Count);
+                for (int i = 0; i < 8; i++)
+                {
+                    Assert.Equal(" ", list.Items[i]);
+                    Assert.False(list.GetItemChecked(i));
+                }
+                Assert.Equal("ヴォイニッチの科学書_20050129_3.mp3", list.Items[8]);
+                Assert.Equal("ヴォイニッチの科学書_20050122.mp3", list.Items[9]);
+                Assert.Equal(2, list.CheckedItems.Count);
+                Assert.Equal("11 - 12", range.Text);
+
+                Helpers.Call(form, "dwButton_Click", form, EventArgs.Empty);
+                Assert.Equal("1-10", range.Text);
+                Assert.Equal("ヴォイニッチの科学書_20050115.mp3", list.Items[0]);
+                Assert.Equal("ヴォイニッチの科学書_20030405.mp3", list.Items[9]);
+                Assert.Equal(10, list.CheckedItems.Count);
+            }
+        }
+
+        [Fact]
+        public void DownloadTagsAndMovesEachFinishedFile()
+        {
+            Helpers.Sites();
+            Helpers.ArtWork();
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            string outDir = Helpers.TempFolder();
+            string moved = Path.Combine(outDir, "ヴォイニッチの科学書_20050122.mp3");
+            using (var form = new MainForm())
+            {
+                Helpers.Call(form, "MainForm_Load", form, EventArgs.Empty);
+                Helpers.SetField(form, "dwldFolder", outDir);
+                Helpers.Field<ComboBox>(form, "comboBox").SelectedIndex = 0;
+                Helpers.Call(form, "srchButton_Click", form, EventArgs.Empty);
+                Helpers.Call(form, "dwldButton_Click", form, EventArgs.Empty);
+                for (var until = DateTime.Now.AddSeconds(30); !File.Exists(moved) && DateTime.Now < until; Thread.Sleep(10))
+                {
+                    Application.DoEvents();
+                }
+                // The next row is on its way; detach it before its end shows the closing message.
+                var next = Helpers.Field<System.Net.WebClient>(form, "downloadClient");
+                next.DownloadFileCompleted -= (System.ComponentModel.AsyncCompletedEventHandler)Delegate.CreateDelegate(
+                    typeof(System.ComponentModel.AsyncCompletedEventHandler), form,
+                    form.GetType().GetMethod("downloadClient_DownloadFileCompleted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic));
+                next.CancelAsync();
+
+                var list = Helpers.Field<CheckedListBox>(form, "checkedListBox");
+                Assert.False(list.GetItemChecked(9));
+                Assert.True(list.GetItemChecked(8));
+            }
+            Assert.Equal("ヴォイニッチの科学書_20050122", Helpers.Frame(moved, "TIT2"));
+            Assert.Equal("ヴォイニッチの科学書", Helpers.Frame(moved, "TALB"));
             Assert.NotNull(Helpers.Frame(moved, "APIC"));
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using Xunit;
@@ -9,6 +10,36 @@ namespace JalneRia.Tests
 {
     static class Helpers
     {
+        // Kept for the whole run: the stand-in stops when its standard input closes.
+        static Process proxy;
+
+        // Starts the stand-in for the sites (stubs/sites.py) once, and sends every request through it.
+        public static void Sites()
+        {
+            if (proxy != null) return;
+            string script = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/sites.py"));
+            proxy = Process.Start(new ProcessStartInfo("python3", "\"" + script + "\" 0")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardInput = true
+            });
+            int port = int.Parse(proxy.StandardOutput.ReadLine());
+            System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("127.0.0.1", port);
+        }
+
+        // The program takes its ArtWork folder from beside its executable, which under the test host is
+        // the host's own folder: lay a copy of the built one there for the run.
+        public static void ArtWork()
+        {
+            string target = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "ArtWork");
+            Directory.CreateDirectory(target);
+            foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ArtWork")))
+            {
+                File.Copy(file, Path.Combine(target, Path.GetFileName(file)), true);
+            }
+        }
+
         // A few silent MPEG-1 Layer III frames (128 kbit/s, 44.1 kHz), optionally with a PNG picture.
         public static void WriteMp3(string path, bool picture)
         {
@@ -40,6 +71,11 @@ namespace JalneRia.Tests
         {
             return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(target, args);
+        }
+
+        public static void SetField(object target, string name, object value)
+        {
+            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
         }
 
         public static T Field<T>(object target, string name)
