@@ -46,6 +46,7 @@ namespace JalneRia
             this.srchButton = new System.Windows.Forms.Button();
             this.upButton = new System.Windows.Forms.Button();
             this.dwButton = new System.Windows.Forms.Button();
+            this.slctButton = new System.Windows.Forms.Button();
             this.richTextBox2 = new System.Windows.Forms.RichTextBox();
             this.numTextBox = new System.Windows.Forms.TextBox();
             this.comboBox = new System.Windows.Forms.ComboBox();
@@ -170,6 +171,19 @@ namespace JalneRia
             this.dwButton.MouseDown += new System.Windows.Forms.MouseEventHandler(this.dwButton_MouseDown);
             this.dwButton.MouseUp += new System.Windows.Forms.MouseEventHandler(this.dwButton_MouseUp);
             // 
+            // slctButton
+            // 
+            this.slctButton.BackColor = System.Drawing.Color.Transparent;
+            this.slctButton.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+            this.slctButton.ForeColor = System.Drawing.Color.MediumSeaGreen;
+            this.slctButton.Location = new System.Drawing.Point(238, 118);
+            this.slctButton.Name = "slctButton";
+            this.slctButton.Size = new System.Drawing.Size(80, 27);
+            this.slctButton.TabIndex = 7;
+            this.slctButton.Text = "ファイル▼";
+            this.slctButton.UseVisualStyleBackColor = false;
+            this.slctButton.Click += new System.EventHandler(this.slctButton_Click);
+            // 
             // richTextBox2
             // 
             this.richTextBox2.Location = new System.Drawing.Point(16, 145);
@@ -282,6 +296,7 @@ namespace JalneRia
             this.Controls.Add(this.dwButton);
             this.Controls.Add(this.srchButton);
             this.Controls.Add(this.upButton);
+            this.Controls.Add(this.slctButton);
             this.Controls.Add(this.checkedListBox);
             this.Controls.Add(this.richTextBox2);
             this.DataBindings.Add(new System.Windows.Forms.Binding("Location", global::JalneRia.Properties.Settings.Default, "Location", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
@@ -317,6 +332,7 @@ namespace JalneRia
         private System.Windows.Forms.Button srchButton;
         private System.Windows.Forms.Button upButton;
         private System.Windows.Forms.Button dwButton;
+        private System.Windows.Forms.Button slctButton;
         private System.Windows.Forms.RichTextBox richTextBox2;
         private System.Windows.Forms.TextBox numTextBox;
         private System.Windows.Forms.ComboBox comboBox;

@@ -594,7 +594,7 @@ namespace JalneRia
                 }
             }
 
-            // The list is sorted so the first name is stable, and only that first file is checked.
+            // The files are handled in name order, each as a finished download is, until one fails.
             filenames.Sort();
             if (filenames.Count == 0) { in_execution = false; return; }
 
@@ -602,7 +602,10 @@ namespace JalneRia
             pcst_TextBox = "";
             date_TextBox = "";
 
-            textBox_Operation(filenames[0]);
+            foreach (string filename in filenames)
+            {
+                if (!textBox_Operation(filename) || !convert_Operation(filename, dwldFolder)) break;
+            }
 
             in_execution = false;
         }
@@ -651,7 +654,10 @@ namespace JalneRia
             filenames.Sort();
             
             // Cancel returns earlier, so filenames always has at least one entry here.
-            textBox_Operation(filenames[0]);
+            foreach (string filename in filenames)
+            {
+                if (!textBox_Operation(filename) || !convert_Operation(filename, dwldFolder)) break;
+            }
             in_execution = false;
         }
         #endregion [ファイルを操作する処理] 

@@ -117,5 +117,33 @@ namespace JalneRia.Tests
             Assert.Equal("ヴォイニッチの科学書", Helpers.Frame(moved, "TALB"));
             Assert.NotNull(Helpers.Frame(moved, "APIC"));
         }
+
+        [Fact]
+        public void DroppedFolderIsTaggedAndMovedFileByFile()
+        {
+            Helpers.ArtWork();
+            string inDir = Helpers.TempFolder(), outDir = Helpers.TempFolder();
+            Helpers.WriteMp3(Path.Combine(inDir, "voynich_20030405_1.mp3"), false);
+            Helpers.WriteMp3(Path.Combine(inDir, "voynich_20030412_2.mp3"), false);
+            using (var form = new MainForm())
+            {
+                Helpers.SetField(form, "dwldFolder", outDir);
+                Helpers.Call(form, "OnDragDrop", new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { inDir }),
+                    0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+            }
+            Assert.Empty(Directory.GetFiles(inDir));
+            foreach (string title in new[] { "ヴォイニッチの科学書_20030405", "ヴォイニッチの科学書_20030412_2" })
+            {
+                string moved = Path.Combine(outDir, title + ".mp3");
+                Assert.Equal(title, Helpers.Frame(moved, "TIT2"));
+                Assert.Equal("ヴォイニッチの科学書", Helpers.Frame(moved, "TALB"));
+                using (var file = TagLib.File.Create(moved))
+                using (var art = new System.Drawing.Bitmap(new MemoryStream(file.Tag.Pictures[0].Data.Data)))
+                {
+                    Assert.Equal("image/png", file.Tag.Pictures[0].MimeType);
+                    Assert.Equal(16, art.Width); // the placeholder in ArtWork
+                }
+            }
+        }
     }
 }
