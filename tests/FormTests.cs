@@ -54,7 +54,7 @@ namespace JalneRia.Tests
         }
 
         [Fact]
-        public void SearchShowsTheNewestOnTheFirstPageThenPagesDown()
+        public void SearchShowsTheNewestOnTheFirstPageThenPagesDownAndBack()
         {
             Helpers.Sites();
             using (var form = new MainForm())
@@ -80,6 +80,12 @@ namespace JalneRia.Tests
                 Assert.Equal("ヴォイニッチの科学書_20050115.mp3", list.Items[0]);
                 Assert.Equal("ヴォイニッチの科学書_20030405.mp3", list.Items[9]);
                 Assert.Equal(10, list.CheckedItems.Count);
+
+                Helpers.Call(form, "upButton_Click", form, EventArgs.Empty);
+                Assert.Equal("11-12", range.Text);
+                Assert.Equal(" ", list.Items[7]);
+                Assert.Equal("ヴォイニッチの科学書_20050129_3.mp3", list.Items[8]);
+                Assert.Equal(2, list.CheckedItems.Count);
             }
         }
 
