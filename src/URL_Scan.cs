@@ -326,7 +326,7 @@ namespace JalneRia
             string xdate = "";
             string xcode = "";
             string head = "http://www.c-radio.net/";
-            string prv_start = "";
+            List<string> prv_start = new List<string>(); // 読み込んだページ
             // Follows the chain of back-issue pages. Each page may link to an older one, and the
             // loop ends once a page yields no new back-issue link.
             while (start != "")
@@ -334,6 +334,7 @@ namespace JalneRia
                 try
                 {
                     string html = webClient.DownloadString(start);
+                    prv_start.Add(start);
                     // Cleared before parsing, so the loop stops unless this page sets start again
                     // from a back-issue link.
                     start = "";
@@ -437,14 +438,12 @@ namespace JalneRia
                         {
                             foreach (Match m in matches)
                             {
-                                start = head + m.ToString();
+                                // A page already read is not taken again, so a link repeated on a
+                                // page still moves the scan on, and pages that link to each other
+                                // end the while loop instead of reloading forever.
+                                if (!prv_start.Contains(head + m.ToString())) start = head + m.ToString(); // 無限再起ループを防ぐ
                                 break;
                             }
-                            // When a page points to the same page as the previous one, start is
-                            // cleared so the while loop ends instead of reloading it forever.
-                            if (start == prv_start) start = ""; // 無限再起ループを防ぐ
-                            prv_start = start; // 無限再起ループを防ぐ
-
                         }
                     }
                 });
