@@ -183,10 +183,11 @@ namespace JalneRia
             }
             prev_index = comboBox.SelectedIndex;
 
-            // A new show empties the page and the range label, so stale rows from the previous
-            // show can't be downloaded.
+            // A new show empties the page and the range label and turns off Download and the
+            // scroll buttons, so stale rows from the previous show can't be downloaded.
             checkedListBox.Items.Clear();
             numTextBox.Text = "";
+            dwld_enable = false; scrl_enable = false;
         }
 
         // comboBoxのドロップダウンが閉じた時の処理
@@ -214,6 +215,7 @@ namespace JalneRia
             checkedListBox.Items.Clear();
             urlList.Clear();
             ttlList.Clear();
+            dwld_enable = false; scrl_enable = false;
 
             URL_Scan uRL_Scan = new URL_Scan();
             switch (nameTable.GetDelivery_byCode(code))

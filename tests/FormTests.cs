@@ -86,6 +86,13 @@ namespace JalneRia.Tests
                 Assert.Equal(" ", list.Items[7]);
                 Assert.Equal("ヴォイニッチの科学書_20050129_3.mp3", list.Items[8]);
                 Assert.Equal(2, list.CheckedItems.Count);
+
+                // Another show empties the page; neither Download nor ▼ acts on the last show's rows.
+                Helpers.Field<ComboBox>(form, "comboBox").SelectedIndex = 1;
+                Helpers.Call(form, "dwldButton_Click", form, EventArgs.Empty);
+                Helpers.Call(form, "dwButton_Click", form, EventArgs.Empty);
+                Assert.Empty(list.Items);
+                Assert.Equal("", range.Text);
             }
         }
 
