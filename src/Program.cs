@@ -570,10 +570,9 @@ namespace JalneRia
 
             var files = (string[])e.Data.GetData(DataFormats.FileDrop);
 
-            // A first dropped item with no extension is treated as a folder: its visible files are
-            // taken and any other dropped items are ignored. Otherwise all the dropped paths are
-            // used.
-            if (System.IO.Path.GetExtension(files[0]) == "")
+            // A first dropped item that is a folder is taken as one: its visible files are taken
+            // and any other dropped items are ignored. Otherwise all the dropped paths are used.
+            if (System.IO.Directory.Exists(files[0]))
             {
                 filenames.Clear();
                 var flnames = System.IO.Directory.GetFiles(files[0]);

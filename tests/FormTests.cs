@@ -157,6 +157,17 @@ namespace JalneRia.Tests
                     Assert.Equal(16, art.Width); // the placeholder in ArtWork
                 }
             }
+
+            // A file with no extension is a file, not a folder: it is refused and the form stays free.
+            string bare = Path.Combine(inDir, "voynich_20030419_1");
+            Helpers.WriteMp3(bare, false);
+            using (var form = new MainForm())
+            {
+                Helpers.Answering(() => Helpers.Call(form, "OnDragDrop", new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { bare }),
+                    0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy)));
+                Assert.False(Helpers.Field<bool>(form, "in_execution"));
+            }
+            Assert.True(File.Exists(bare));
         }
     }
 }
