@@ -692,6 +692,7 @@ namespace JalneRia
             if (dl_urlList[dl_idx] == "")
             {
                 scrl_enable = true;
+                checkedListBox.SetSelected(dl_idx, false);
                 return;
             }
 
@@ -765,7 +766,7 @@ namespace JalneRia
                 scrl_enable = true; dwld_enable = true;
                 Cursor.Current = Cursors.Default;
                 dwld_enable = false;
-                checkedListBox.SetSelected(0, false);
+                checkedListBox.SetSelected(dl_idx, false);
                 MessageBox.Show("ダウンロードが完了しました。", Title,
                     MessageBoxButtons.OK, MessageBoxIcon.Information ); 
             } else {
@@ -777,13 +778,14 @@ namespace JalneRia
                 downloadClient = null;
 
                 // 次ダウンロードアイテムの取得
+                // When no slot is left (a row checked during the batch has none), dl_idx stays on
+                // the cleared slot and downLoad ends the batch.
                 for (int i = 9; i >= 0; i--) {
                     if (dl_urlList[i] != "") {
                         dl_idx = i;
                         break;
                     }
                 }
-                System.Uri uri = new System.Uri(dl_urlList[dl_idx]);
 
                 downLoad();
             }

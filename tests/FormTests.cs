@@ -111,24 +111,51 @@ namespace JalneRia.Tests
                 Helpers.Field<ComboBox>(form, "comboBox").SelectedIndex = 0;
                 Helpers.Call(form, "srchButton_Click", form, EventArgs.Empty);
                 Helpers.Call(form, "dwldButton_Click", form, EventArgs.Empty);
+                Helpers.Answering(() =>
+                {
+                    for (var until = DateTime.Now.AddSeconds(30); Helpers.Field<bool>(form, "stop_enable") && DateTime.Now < until; Thread.Sleep(10))
+                    {
+                        Application.DoEvents();
+                    }
+                });
+                var list = Helpers.Field<CheckedListBox>(form, "checkedListBox");
+                Assert.Empty(list.CheckedItems);
+                Assert.Equal(-1, list.SelectedIndex); // the last finished row is not left selected
+            }
+            Assert.True(File.Exists(Path.Combine(outDir, "ヴォイニッチの科学書_20050129_3.mp3")));
+            Assert.Equal("ヴォイニッチの科学書_20050122", Helpers.Frame(moved, "TIT2"));
+            Assert.Equal("ヴォイニッチの科学書", Helpers.Frame(moved, "TALB"));
+            Assert.NotNull(Helpers.Frame(moved, "APIC"));
+        }
+
+        [Fact]
+        public void RowTickedDuringADownloadIsLeftForTheNextBatch()
+        {
+            Helpers.Sites();
+            Helpers.ArtWork();
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            string outDir = Helpers.TempFolder();
+            using (var form = new MainForm())
+            {
+                Helpers.Call(form, "MainForm_Load", form, EventArgs.Empty);
+                Helpers.SetField(form, "dwldFolder", outDir);
+                Helpers.Field<ComboBox>(form, "comboBox").SelectedIndex = 0;
+                Helpers.Call(form, "srchButton_Click", form, EventArgs.Empty);
+                Helpers.Call(form, "dwButton_Click", form, EventArgs.Empty);
+                var list = Helpers.Field<CheckedListBox>(form, "checkedListBox");
+                for (int i = 0; i < 9; i++) list.SetItemChecked(i, false);
+                Helpers.Call(form, "dwldButton_Click", form, EventArgs.Empty);
+                list.SetItemChecked(4, true); // no address was stored for it
+                string moved = Path.Combine(outDir, "ヴォイニッチの科学書_20030405.mp3");
                 for (var until = DateTime.Now.AddSeconds(30); !File.Exists(moved) && DateTime.Now < until; Thread.Sleep(10))
                 {
                     Application.DoEvents();
                 }
-                // The next row is on its way; detach it before its end shows the closing message.
-                var next = Helpers.Field<System.Net.WebClient>(form, "downloadClient");
-                next.DownloadFileCompleted -= (System.ComponentModel.AsyncCompletedEventHandler)Delegate.CreateDelegate(
-                    typeof(System.ComponentModel.AsyncCompletedEventHandler), form,
-                    form.GetType().GetMethod("downloadClient_DownloadFileCompleted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic));
-                next.CancelAsync();
-
-                var list = Helpers.Field<CheckedListBox>(form, "checkedListBox");
+                Assert.True(File.Exists(moved));
                 Assert.False(list.GetItemChecked(9));
-                Assert.True(list.GetItemChecked(8));
+                Assert.True(list.GetItemChecked(4));
+                Assert.Equal(-1, list.SelectedIndex);
             }
-            Assert.Equal("ヴォイニッチの科学書_20050122", Helpers.Frame(moved, "TIT2"));
-            Assert.Equal("ヴォイニッチの科学書", Helpers.Frame(moved, "TALB"));
-            Assert.NotNull(Helpers.Frame(moved, "APIC"));
         }
 
         [Fact]
