@@ -145,7 +145,7 @@ namespace JalneRia
             ComboBox cmb = (ComboBox)sender;
             string txt = (e.Index > -1) ? cmb.Items[e.Index].ToString() : cmb.Text;
             txt = "  " + txt;
-            System.Drawing.Font fnt2 = new System.Drawing.Font(txt, cmb.Font.Size, cmb.Font.Style);
+            System.Drawing.Font fnt2 = new System.Drawing.Font(cmb.Font.FontFamily, cmb.Font.Size, cmb.Font.Style);
             System.Drawing.Brush brs = new System.Drawing.SolidBrush(e.ForeColor);
             float fltCenter = 0;
             float fltY = ((e.Bounds.Height) - (e.Graphics.MeasureString(txt, fnt2).Height)) / 2;
