@@ -96,28 +96,38 @@ namespace JalneRia.Tests
             }
         }
 
-        [Fact]
-        public void DownloadTagsAndMovesEachFinishedFile()
+        // A started form that downloads into outDir, with ヴォイニッチの科学書 searched through the stand-in.
+        static MainForm VoynichSearched(string outDir)
         {
             Helpers.Sites();
             Helpers.ArtWork();
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            var form = new MainForm();
+            Helpers.Call(form, "MainForm_Load", form, EventArgs.Empty);
+            Helpers.SetField(form, "dwldFolder", outDir);
+            Helpers.Field<ComboBox>(form, "comboBox").SelectedIndex = 0;
+            Helpers.Call(form, "srchButton_Click", form, EventArgs.Empty);
+            return form;
+        }
+
+        // Lets the form handle its events (the downloads' ends among them) until done holds, for 30 s at most.
+        static void WaitUntil(Func<bool> done)
+        {
+            for (var until = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < until; Thread.Sleep(10))
+            {
+                Application.DoEvents();
+            }
+        }
+
+        [Fact]
+        public void DownloadTagsAndMovesEachFinishedFile()
+        {
             string outDir = Helpers.TempFolder();
             string moved = Path.Combine(outDir, "ヴォイニッチの科学書_20050122.mp3");
-            using (var form = new MainForm())
+            using (var form = VoynichSearched(outDir))
             {
-                Helpers.Call(form, "MainForm_Load", form, EventArgs.Empty);
-                Helpers.SetField(form, "dwldFolder", outDir);
-                Helpers.Field<ComboBox>(form, "comboBox").SelectedIndex = 0;
-                Helpers.Call(form, "srchButton_Click", form, EventArgs.Empty);
                 Helpers.Call(form, "dwldButton_Click", form, EventArgs.Empty);
-                Helpers.Answering(() =>
-                {
-                    for (var until = DateTime.Now.AddSeconds(30); Helpers.Field<bool>(form, "stop_enable") && DateTime.Now < until; Thread.Sleep(10))
-                    {
-                        Application.DoEvents();
-                    }
-                });
+                Helpers.Answering(() => WaitUntil(() => !Helpers.Field<bool>(form, "stop_enable")));
                 var list = Helpers.Field<CheckedListBox>(form, "checkedListBox");
                 Assert.Empty(list.CheckedItems);
                 Assert.Equal(-1, list.SelectedIndex); // the last finished row is not left selected
@@ -131,26 +141,16 @@ namespace JalneRia.Tests
         [Fact]
         public void RowTickedDuringADownloadIsLeftForTheNextBatch()
         {
-            Helpers.Sites();
-            Helpers.ArtWork();
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             string outDir = Helpers.TempFolder();
-            using (var form = new MainForm())
+            using (var form = VoynichSearched(outDir))
             {
-                Helpers.Call(form, "MainForm_Load", form, EventArgs.Empty);
-                Helpers.SetField(form, "dwldFolder", outDir);
-                Helpers.Field<ComboBox>(form, "comboBox").SelectedIndex = 0;
-                Helpers.Call(form, "srchButton_Click", form, EventArgs.Empty);
                 Helpers.Call(form, "dwButton_Click", form, EventArgs.Empty);
                 var list = Helpers.Field<CheckedListBox>(form, "checkedListBox");
                 for (int i = 0; i < 9; i++) list.SetItemChecked(i, false);
                 Helpers.Call(form, "dwldButton_Click", form, EventArgs.Empty);
                 list.SetItemChecked(4, true); // no address was stored for it
                 string moved = Path.Combine(outDir, "ヴォイニッチの科学書_20030405.mp3");
-                for (var until = DateTime.Now.AddSeconds(30); !File.Exists(moved) && DateTime.Now < until; Thread.Sleep(10))
-                {
-                    Application.DoEvents();
-                }
+                WaitUntil(() => File.Exists(moved));
                 Assert.True(File.Exists(moved));
                 Assert.False(list.GetItemChecked(9));
                 Assert.True(list.GetItemChecked(4));
