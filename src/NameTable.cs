@@ -218,7 +218,7 @@ entry("F","voi","ヴォイニッチの科学書","ヴぉいにっちのかがく
 		/// Must stay in step with GetCode_byURL: the same patterns in the same order decide which
 		/// branch builds the file name. Unmatched addresses give "".
 		/// </summary>
-		public string GetFileNmae_byURL(string url)
+		public string GetFileName_byURL(string url)
 		{
 			// 2005/10/12までのバックナンバー
 			if (Regex.IsMatch((url), @"(?i)_\d\d\d\d\d\d\d\d_\d.mp3"))

@@ -510,8 +510,8 @@ namespace JalneRia
                         if (checkedListBox.Items[i].ToString() == ttl) {
                             dl_urlList.Add(head + urlList[urlIndex]);
 
-                            string fNmae = nameTable.GetFileNmae_byURL(urlList[urlIndex]);
-                            dl_fnmList.Add(tempDir + fNmae);
+                            string fName = nameTable.GetFileName_byURL(urlList[urlIndex]);
+                            dl_fnmList.Add(tempDir + fName);
 
                             n += 1;
                             return true;
