@@ -226,44 +226,44 @@ entry("F","voi","ヴォイニッチの科学書","ヴぉいにっちのかがく
 			// 2005/09/13以降のバックナンバー
 			if (Regex.IsMatch((url), @"(?i)\d\d\d\d\d\d\d\d/.*\d.mp3"))
 			{
-				string tmp = url.Remove(url.LastIndexOf("/"));
+				string folder = url.Remove(url.LastIndexOf("/"));
 				string fname = url.Substring(url.LastIndexOf("/") + 1);
 				fname = fname.Remove(fname.LastIndexOf(".") - 1);
 				// The last character of the name before the extension is dropped and re-added as
 				// the trailing part: the last five characters of the address supply it, e.g.
 				// "2.mp3", so "x/20051012/voynich2.mp3" gives "voynich_x/20051012_2.mp3" including
 				// any folder prefix.
-				fname += "_" + tmp + "_" + url.Substring(url.Length - 5);
+				fname += "_" + folder + "_" + url.Substring(url.Length - 5);
 				return (fname);
 			}
 			// 2004/06/20までのバックナンバー ココから↓
 			if (Regex.IsMatch((url), @"(?i)_\d\d\d\d\d\d\d\d.mp3"))
 			{
-				string tmp = url.Remove(url.LastIndexOf("."));
+				string stem = url.Remove(url.LastIndexOf("."));
 				// Names from this era carry no part number, so "_1" is inserted before the
 				// extension to match the later "_n" form, e.g. "alpaca_20040620.mp3" becomes
 				// "alpaca_20040620_1.mp3".
-				return (tmp+"_1"+ url.Substring(url.LastIndexOf(".")));
+				return (stem+"_1"+ url.Substring(url.LastIndexOf(".")));
 			}
 			// 2004/06/27以降のバックナンバー
 			if (Regex.IsMatch((url), @"(?i)\d\d\d\d\d\d\d\d/.*\d.ra"))
 			{
-				string tmp = url.Remove(url.LastIndexOf("/"));
+				string folder = url.Remove(url.LastIndexOf("/"));
 				string fname = url.Substring(url.LastIndexOf("/") + 1);
 				fname = fname.Remove(fname.Length -4);
 				// The last four characters are re-appended, i.e. the ".ra" extension with the
 				// digit before it, giving "code_folder_n.ra" in the same shape as the mp3 case.
-				fname += "_" + tmp + "_" + url.Substring(url.Length - 4);
+				fname += "_" + folder + "_" + url.Substring(url.Length - 4);
 				return (fname);
 			}
 			// 午後おやラジオ
 			if (Regex.IsMatch((url), @"(?i)mp3/\d\d\d.mp3"))
 			{
-				NameTable tmp = new NameTable();
+				NameTable table = new NameTable();
 				// Characters 4 to 6 are taken as the episode number, which only lines up when the
 				// address starts with the "mp3/" folder followed by three digits, e.g.
 				// "mp3/007.mp3" gives "007" and then the date at position 7.
-				string date = tmp.GetDate_byNum(url.Substring(4, 3));
+				string date = table.GetDate_byNum(url.Substring(4, 3));
 				return ("gogo_"+date+"_1.mp3");
 			}
 			// ころんのつれづれ

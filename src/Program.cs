@@ -226,17 +226,17 @@ namespace JalneRia
                         // The offset depends on the URL length. A URL longer than the code plus 15
                         // characters holds the 8-digit date 10 characters after the code; a
                         // shorter one holds it 1 character after.
-                        int tmp = url.Length > (code.Length + 15) ? 10 : 1;
-                        string num = url.Substring(code.Length + tmp, 8);
-                        // sir is the character just before the 4-character extension. It counts
+                        int offset = url.Length > (code.Length + 15) ? 10 : 1;
+                        string num = url.Substring(code.Length + offset, 8);
+                        // part is the character just before the 4-character extension. It counts
                         // only when the name ends in "_" and a digit; otherwise the part number
                         // defaults to "1".
-                        string sir = url.Substring(url.Length - 5, 1);
+                        string part = url.Substring(url.Length - 5, 1);
                         if (!System.Text.RegularExpressions.Regex.IsMatch(url.Remove(url.Length - 4), @"_\d$"))
                         {
-                            sir = "1";
+                            part = "1";
                         }
-                        string ttl = nameTable.GetTitle_byCode(code, num, sir);
+                        string ttl = nameTable.GetTitle_byCode(code, num, part);
                         ttlList.Add(ttl);
                     });
                     break;
@@ -250,14 +250,14 @@ namespace JalneRia
                     }
                     urlList.ForEach(delegate (string url)
                     {
-                        int tmp = url.Length > (code.Length + 15) ? 10 : 1;
-                        string num = url.Substring(code.Length + tmp, 8);
-                        string sir = url.Substring(url.Length - 5, 1);
+                        int offset = url.Length > (code.Length + 15) ? 10 : 1;
+                        string num = url.Substring(code.Length + offset, 8);
+                        string part = url.Substring(url.Length - 5, 1);
                         if (!System.Text.RegularExpressions.Regex.IsMatch(url.Remove(url.Length - 4), @"_\d$"))
                         {
-                            sir = "1";
+                            part = "1";
                         }
-                        string ttl = nameTable.GetTitle_byCode(code, num, sir);
+                        string ttl = nameTable.GetTitle_byCode(code, num, part);
                         ttlList.Add(ttl);
                     });
                     break;
@@ -419,9 +419,9 @@ namespace JalneRia
 
             checkedListBox.Items.Clear();
 
-            // tmp is the number of real rows on the page being returned to. It is 10 unless that
+            // rows is the number of real rows on the page being returned to. It is 10 unless that
             // page is the short first page, where it is slct_top itself.
-            int tmp = slct_top < 10 ? slct_top % 10 : 10 ;
+            int rows = slct_top < 10 ? slct_top % 10 : 10 ;
 
             slct_top -= 10;
 
@@ -429,24 +429,24 @@ namespace JalneRia
             // restores the short first page: 7 blanks, indices 0 to 2, labelled 21-23.
             if (slct_top < 0) {
                 slct_top = 0;
-                numTextBox.Text = (ttlList.Count - tmp + 1).ToString() + "-" + ttlList.Count.ToString();
+                numTextBox.Text = (ttlList.Count - rows + 1).ToString() + "-" + ttlList.Count.ToString();
             } else {
-                // Going back from 13 with tmp 10 gives slct_top 3, labelled (23-3-9)=11 to
+                // Going back from 13 with rows 10 gives slct_top 3, labelled (23-3-9)=11 to
                 // (23-3-10+10)=20.
                 numTextBox.Text = (ttlList.Count - slct_top - 9).ToString() + "-"
-                    + (ttlList.Count - slct_top - 10 + tmp).ToString();
+                    + (ttlList.Count - slct_top - 10 + rows).ToString();
             }
 
-            if (tmp < 10) {
-                for (int i = 0; i < 10 - tmp; i++) {
+            if (rows < 10) {
+                for (int i = 0; i < 10 - rows; i++) {
                     checkedListBox.Items.Add(" ");
                     checkedListBox.SetItemChecked(i, false);
                 }
             }
 
-            for (int i = 0; i < tmp; i++) {
+            for (int i = 0; i < rows; i++) {
                 checkedListBox.Items.Add(ttlList[slct_top + i]);
-                checkedListBox.SetItemChecked(10 - tmp + i, true);
+                checkedListBox.SetItemChecked(10 - rows + i, true);
             }
             checkBox_mask();
             scrl_enable = true;
