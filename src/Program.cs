@@ -145,10 +145,10 @@ namespace JalneRia
             ComboBox cmb = (ComboBox)sender;
             string txt = (e.Index > -1) ? cmb.Items[e.Index].ToString() : cmb.Text;
             txt = "  " + txt;
-            System.Drawing.Font fnt2 = new System.Drawing.Font(cmb.Font.FontFamily, cmb.Font.Size, cmb.Font.Style);
+            System.Drawing.Font fnt = new System.Drawing.Font(cmb.Font.FontFamily, cmb.Font.Size, cmb.Font.Style);
             System.Drawing.Brush brs = new System.Drawing.SolidBrush(e.ForeColor);
             float fltCenter = 0;
-            float fltY = ((e.Bounds.Height) - (e.Graphics.MeasureString(txt, fnt2).Height)) / 2;
+            float fltY = ((e.Bounds.Height) - (e.Graphics.MeasureString(txt, fnt).Height)) / 2;
             System.Drawing.StringFormat strFmt = new System.Drawing.StringFormat();
             
             // The ComboBoxEdit state marks the closed box's own face. There the text is centred;
@@ -163,10 +163,10 @@ namespace JalneRia
                 strFmt.Alignment = System.Drawing.StringAlignment.Near;
             }
 
-            e.Graphics.DrawString(txt, fnt2, brs, e.Bounds.X + fltCenter, e.Bounds.Y + fltY, strFmt);
+            e.Graphics.DrawString(txt, fnt, brs, e.Bounds.X + fltCenter, e.Bounds.Y + fltY, strFmt);
 
             e.DrawFocusRectangle();
-            fnt2.Dispose();
+            fnt.Dispose();
             brs.Dispose();
         }
 
@@ -217,10 +217,10 @@ namespace JalneRia
             ttlList.Clear();
             dwld_enable = false; scrl_enable = false;
 
-            URL_Scan uRL_Scan = new URL_Scan();
+            URL_Scan urlScan = new URL_Scan();
             switch (nameTable.GetDelivery_byCode(code))
             {
-                case "H": urlList = uRL_Scan.getUrlList_Main(code);
+                case "H": urlList = urlScan.getUrlList_Main(code);
                     urlList.ForEach(delegate (string url)
                     {
                         // The offset depends on the URL length. A URL longer than the code plus 15
@@ -241,7 +241,7 @@ namespace JalneRia
                     });
                     break;
 
-                case "J": urlList = uRL_Scan.getPageUrl_Cycl(code);
+                case "J": urlList = urlScan.getPageUrl_Cycl(code);
                     // Both meka1 and meka2 scan their own pages but share the title code "meka",
                     // so the code is folded only after the scan.
                     if (System.Text.RegularExpressions.Regex.IsMatch(code, @"meka[1-2]"))
@@ -262,7 +262,7 @@ namespace JalneRia
                     });
                     break;
 
-                case "G": urlList = uRL_Scan.getUrlList_gogo();
+                case "G": urlList = urlScan.getUrlList_gogo();
                     urlList.ForEach(delegate (string url)
                     {
                         string num = nameTable.GetDate_byNum(url.Substring(4, 3));
@@ -271,7 +271,7 @@ namespace JalneRia
                     });
                     break;
 
-                case "T": urlList = uRL_Scan.getUrlList_ture();
+                case "T": urlList = urlScan.getUrlList_ture();
                     urlList.ForEach(delegate (string url)
                     {
                         string num = "20" + url.Substring(5, 6);
@@ -280,7 +280,7 @@ namespace JalneRia
                     });
                     break;
 
-                case "L": urlList = uRL_Scan.getUrlList_live();
+                case "L": urlList = urlScan.getUrlList_live();
                     urlList.ForEach(delegate (string url)
                     {
                         string ttl = "24時間生LIVE_20021004_" + url.Substring(11);
