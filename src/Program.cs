@@ -643,7 +643,6 @@ namespace JalneRia
             openFileDialog.Multiselect = true;
 
             if (openFileDialog.ShowDialog(this) != DialogResult.OK) return;
-            var file = openFileDialog.FileName;
             
             filenames.Clear();
             var files = openFileDialog.FileNames;
